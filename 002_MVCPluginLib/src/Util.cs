@@ -1,0 +1,9 @@
+namespace MVCPluginLib
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    class Util
+    {
+    }
+}
