@@ -1,7 +1,7 @@
 using System;
 
 using System.Data;
-using Microsoft.Data.Odbc;
+using System.Data.Odbc;
 
 using Dravotix.MVCFramework.Common;
 

@@ -9,8 +9,6 @@ using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 
 using Dravotix.MVCFramework.Common;
 using Dravotix.MVCFramework.Data;
-using Dravotix.MVCFramework.Control;
-using Dravotix.MVCFramework.Model;
 using Dravotix.MVCFramework.View;
 using Dravotix.MVCFramework.Request;
 using Dravotix.MVCFramework.Plugin;
