@@ -5,7 +5,6 @@ using Dravotix.MVCFramework.Data;
 using Dravotix.MVCFramework.Common;
 using Dravotix.MVCFramework.View;
 using Dravotix.MVCFramework.Controller;
-using Dravotix.MVCFramework.Logging;
 using Dravotix.MVCFramework.Test;
 using System.Windows.Forms;
 

@@ -32,6 +32,7 @@ namespace Dravotix.MVCFramework.Test
       // contains exactly one plugin.
       StandardPluginSource pluginSource1 = new StandardPluginSource(
         Directory.GetParent(Directory.GetCurrentDirectory()).FullName);
+      removeTestAssemblyPlugins(pluginSource1);
       Assert.IsTrue(pluginSource1.AvailablePlugins.Count == 1, 
         "Incorrect number of plugins were loaded.");
 
@@ -140,6 +141,7 @@ namespace Dravotix.MVCFramework.Test
       StandardPluginSource pluginSource = new StandardPluginSource(
         Directory.GetParent(Directory.GetCurrentDirectory()).FullName);
 
+      removeTestAssemblyPlugins(pluginSource);
       StandardPluginLoader pluginLoader = new StandardPluginLoader(pluginSource);
       DummyController dummyController = new DummyController();
       // The routing and subscription checks below match the ones in AbstractStandardPluginTest.
@@ -268,6 +270,19 @@ namespace Dravotix.MVCFramework.Test
 
     }
 
+
+    /// <summary>
+    /// NUnit runs the tests in the folder of this assembly, so the scan also finds this assembly's
+    /// own scheduling stubs (CommonTests.APlugin to EPlugin). They are dropped from the source's
+    /// cached list, leaving the test plug-in.
+    /// </summary>
+    private void removeTestAssemblyPlugins(StandardPluginSource pluginSource)
+    {
+      IList<IPlugin> plugins = pluginSource.AvailablePlugins;
+      for (int i = plugins.Count - 1; i >= 0; i--)
+        if (plugins[i].GetType().Assembly == GetType().Assembly)
+          plugins.RemoveAt(i);
+    }
 
     private void CompareDirectories(string dirA, string dirB)
     {

@@ -12,16 +12,15 @@ namespace Dravotix.MVCFramework.Test
     public class RequestTests
     {
         [Test]
-        [ExpectedException( typeof(InvalidCastException) )]
         public void StandardRequestParameterFactoryTest()
         {
             StandardRequestParameterFactory factory = new StandardRequestParameterFactory();
 
-            // Exception - type isn't castable to IRequestParameter
-            factory.CreateRequestParameter( typeof( String ), null );
+            // The factory logs a type that isn't an IRequestParameter and returns null.
+            Assert.IsNull( factory.CreateRequestParameter( typeof( String ), null ) );
 
-            // Exception - abstract types can't be created
-            factory.CreateRequestParameter( typeof( ARequest ), null );
+            // Requests aren't parameters either.
+            Assert.IsNull( factory.CreateRequestParameter( typeof( ARequest ), null ) );
 
             // Test normal use
             IRequestParameter requestParameter = factory.CreateRequestParameter( typeof( ERequestParameter ), "data" );
