@@ -272,6 +272,7 @@ namespace Dravotix.MVCFramework.ViewManager
                 {
                     //create a fresh ViewLayoutNode node for our use
                     ViewLayoutNode currentlayoutNode = new ViewLayoutNode(linkedListLayoutNode.View);
+                    currentlayoutNode.Parent = linkedListLayoutNode;
 
                     if (layoutButtons == true)
                     {
@@ -347,7 +348,7 @@ namespace Dravotix.MVCFramework.ViewManager
             // layoutToolPanels.
             ViewToolStripButton viewToolStripButton = (ViewToolStripButton)sender;
 
-            if (viewToolStripButton.Checked)
+            if (!viewToolStripButton.Checked)
             {
                 maximizeView(viewToolStripButton.Node.View);
             }
