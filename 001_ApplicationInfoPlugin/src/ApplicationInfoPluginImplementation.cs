@@ -11,16 +11,8 @@ using Dravotix.MVCFramework.Data;
 using System.ComponentModel;
 using Dravotix.MVCFramework.Common;
 using Dravotix.MVCFramework.View;
-using ApplicationInfoPlugin.Controllers;
-using Dravotix.MVCFramework.Requests;
 using ApplicationInfoPlugin.Views;
-using ApplicationInfoPlugin.Data;
-using Dravotix.MVCFramework.DataStore.EventLog;
-using Dravotix.MVCFramework.DefaultImplementations.DataStore;
-using Dravotix.MVCFramework.ImplementationHelpers;
 using Dravotix.MVCFramework.Controller;
-using Dravotix.MVCFramework.DataStore.View;
-using Dravotix.MVCFramework.ViewManager.PersistentStandAloneView;
 using Dravotix.MVCFramework.ExportTools;
 
 namespace ApplicationInfoPlugin
@@ -151,7 +143,9 @@ namespace ApplicationInfoPlugin
         }
         public override void init(IRequestRouter requestRouter, IPublisher publisher)
         {
-            
+            // The built-in plug-in has no view managers and is not among the shell's active
+            // plug-ins, so it must not answer the AddNewViewManagerRequests of other plug-ins.
+            DesiredRequests.Remove(typeof(AddNewViewManagerRequest));
         }
 
         /// <summary>

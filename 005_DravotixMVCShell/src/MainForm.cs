@@ -221,6 +221,13 @@ namespace Dravotix.MVCShell {
             }
         }
 
+        private void persistentViewForm_FormClosing(object sender, FormClosingEventArgs e) {
+            if (e.CloseReason == CloseReason.UserClosing) {
+                e.Cancel = true;
+                ((Form)sender).Hide();
+            }
+        }
+
         private void windowPluginControlForm_FormClosing(object sender, FormClosingEventArgs e) {
             if (e.CloseReason == CloseReason.UserClosing) {
                 e.Cancel = true;
@@ -364,8 +371,6 @@ namespace Dravotix.MVCShell {
             newTabPage.Controls.Add(control);
 
             ToolStrip closeStrip = new ToolStrip();
-            // Right-to-left layout puts the close button at the right end of the strip.
-            closeStrip.RightToLeft = RightToLeft.Yes;
             closeStrip.Dock = DockStyle.Top;
 
             Assembly myAssembly = Assembly.GetExecutingAssembly();
@@ -374,6 +379,9 @@ namespace Dravotix.MVCShell {
             Stream myStream = myAssembly.GetManifestResourceStream("Dravotix.MVCShell.closer.png");
             Image closerImage = Image.FromStream(myStream);
             ToolStripButton closeButton = new ToolStripButton(closerImage);
+            // Right alignment puts the close button at the right end of the strip; Mono ignores a
+            // strip's right-to-left layout, which left the button under the flyout strip.
+            closeButton.Alignment = ToolStripItemAlignment.Right;
             closeButton.ImageScaling = ToolStripItemImageScaling.None;
             closeButton.Click += new EventHandler(closeButton_Click);
             closeStrip.Items.Add(closeButton);
@@ -557,6 +565,8 @@ namespace Dravotix.MVCShell {
                 // menu entries.
                 string guid = System.Guid.NewGuid().ToString();
                 persistentViewForms.Add(guid, formView);
+                // Closing only hides the form, so its menu entry can show it again.
+                formView.FormClosing += persistentViewForm_FormClosing;
                 ToolStripMenuItemWithID nitem = new ToolStripMenuItemWithID(addPersistentViewRequest.Name, guid);
                 nitem.Click += new EventHandler(menuItem_Click);
                 ToolStripMenuItemWithID nitem2 = new ToolStripMenuItemWithID(addPersistentViewRequest.Name, guid);
@@ -686,6 +696,7 @@ namespace Dravotix.MVCShell {
                     this.menuStrip1.Items.Add(foundGroup);
                 }
                 foundGroup.DropDown.Items.Add(newitem1);
+                foundGroup.Visible = true;
                 featureItemFound = null;
                 foreach (ToolStripItem item in contextMenuStrip1.Items) {
                     if (item is ToolStripMenuItem && menuName.Equals(item.Text)) {
@@ -700,6 +711,7 @@ namespace Dravotix.MVCShell {
                     this.contextMenuStrip1.Items.Insert(0, foundGroup);
                 }
                 foundGroup.DropDown.Items.Add(newitem2);
+                foundGroup.Visible = true;
             }
 		}
         #endregion
@@ -828,6 +840,9 @@ namespace Dravotix.MVCShell {
 
         protected override void Dispose(bool disposing) {
             if (disposing && (components != null)) {
+                // Under Mono a tray icon that has shown a balloon keeps the process from exiting
+                // unless it is hidden before it is disposed.
+                notifyIcon1.Visible = false;
                 components.Dispose();
             }
             base.Dispose(disposing);
