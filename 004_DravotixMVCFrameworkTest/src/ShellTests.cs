@@ -83,17 +83,17 @@ namespace Dravotix.MVCFramework.Test
                 form.Dispose();
         }
 
-        private static ApplicationSettingsBase Settings
+        internal static ApplicationSettingsBase Settings
         {
             get { return (ApplicationSettingsBase)typeof(MainForm).Assembly.GetType("Dravotix.MVCShell.Properties.Settings").GetProperty("Default").GetValue(null); }
         }
 
-        private static T Field<T>(object o, string name)
+        internal static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
-        private static void Pump(Func<bool> done)
+        internal static void Pump(Func<bool> done)
         {
             for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(10))
                 Application.DoEvents();
@@ -122,7 +122,7 @@ namespace Dravotix.MVCFramework.Test
             return null;
         }
 
-        private static CheckedListBox List(Form shell, string control)
+        internal static CheckedListBox List(Form shell, string control)
         {
             return (CheckedListBox)Field<PluginControl>(shell, control).Controls[0];
         }

@@ -760,11 +760,13 @@ namespace Dravotix.MVCShell {
 
         /// <summary>
         /// Restores the last non-minimized state recorded in MainForm_Resize. The field defaults to
-        /// Normal.
+        /// Normal. Under Mono, leaving the taskbar on minimizing recreates the window, which then
+        /// reports Normal while still minimized, so only Activate brings it back.
         /// </summary>
         void notifyIcon1_MouseDoubleClick(object sender, MouseEventArgs e) {
             this.WindowState = shownWindowState;
             this.Show();
+            this.Activate();
         }
 
         /// <summary>
@@ -971,6 +973,7 @@ namespace Dravotix.MVCShell {
             // 
             // flyoutToolStrip1
             // 
+            this.flyoutToolStrip1.AutoSize = false;
             this.flyoutToolStrip1.Dock = DockStyle.Left;
             this.flyoutToolStrip1.GripStyle = ToolStripGripStyle.Hidden;
             this.flyoutToolStrip1.Location = new Point(0, 24);

@@ -83,7 +83,6 @@ namespace Dravotix.MVCShell {
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "MVC Shell";
-            this.TopMost = true;
             this.ResumeLayout(false);
         }
 

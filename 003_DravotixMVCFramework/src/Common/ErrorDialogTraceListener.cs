@@ -40,8 +40,10 @@ namespace Dravotix.MVCFramework.Common
                 if (log.Priority >= Properties.Settings.Default.ErrorDialogPriorityThreshold)
                 {
                     // The dialog is owned by the process main window so it stays in front of it.
+                    // Under Mono that handle is zero, and a dialog owned by it throws, so it gets
+                    // no owner then.
                     WindowHandleWrapper owner = new WindowHandleWrapper(Process.GetCurrentProcess().MainWindowHandle);
-                    MessageBox.Show(owner, Formatter.Format(log), "Error Encountered", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(owner.Handle == System.IntPtr.Zero ? null : owner, Formatter.Format(log), "Error Encountered", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
             }
             else
@@ -81,7 +83,7 @@ namespace Dravotix.MVCFramework.Common
             this.message.Append(message);
 
             WindowHandleWrapper owner = new WindowHandleWrapper(Process.GetCurrentProcess().MainWindowHandle);
-            MessageBox.Show(owner, this.message.ToString(), "Error Encountered", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(owner.Handle == System.IntPtr.Zero ? null : owner, this.message.ToString(), "Error Encountered", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
             // The buffer is replaced after each dialog so the next message starts empty.
             this.message = new StringBuilder();

@@ -130,10 +130,12 @@ namespace Dravotix.MVCFramework.Common
                 // The panel is added to the strip's parent, so the strip must already have a
                 // Parent when a button is hovered.
                 Parent.Controls.Add(currentControlWrapper);
-                currentControlWrapper.BringToFront();
-                // The strip is brought to the front after the panel so it stays on top while the
-                // panel slides out from behind it.
+                // The strip is brought to the front and the panel put right behind it, so it stays
+                // on top while the panel slides out from behind it. Under Mono a panel raised above
+                // the strip, even for a moment, takes the pointer off the button, and the leave and
+                // enter events that follow restart the slide without end.
                 BringToFront();
+                Parent.Controls.SetChildIndex(currentControlWrapper, 1);
                 panelTimer.Start();
             }
         }
