@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -199,7 +200,17 @@ namespace Dravotix.MVCFramework.Test
         public void S13TrayTest()
         {
             CopyTestPlugin(plugins);
-            Form shell = Start();
+            // The saved size and state come back at start.
+            S.Settings["WindowSize"] = new Size(500, 400);
+            S.Settings["WindowState"] = FormWindowState.Maximized;
+            MainForm shell = new MainForm("MVC Shell");
+            // Read before Show: under Mono without a window manager the shown state is Normal.
+            Size size = shell.Size;
+            FormWindowState state = shell.WindowState;
+            shell.Show();
+            Loaded(shell);
+            Assert.AreEqual(new Size(500, 400), size);
+            Assert.AreEqual(FormWindowState.Maximized, state);
             S.List(shell, "flyoutPluginControl").SetItemChecked(0, true);
             // Closing only minimizes (needs a window manager: not checked).
             shell.Close();

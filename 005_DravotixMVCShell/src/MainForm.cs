@@ -47,9 +47,14 @@ namespace Dravotix.MVCShell {
                 splashThread = new Thread(showSplashScreen);
                 splashThread.Start();
                 
+                // Taken first: Mono's font autoscaling in InitializeComponent fires MainForm_Resize,
+                // which overwrites both settings with the designer's size and Normal.
+                Size windowSize = Properties.Settings.Default.WindowSize;
+                FormWindowState windowState = Properties.Settings.Default.WindowState;
                 InitializeComponent();
 
-                this.WindowState = Properties.Settings.Default.WindowState;
+                this.Size = windowSize;
+                this.WindowState = windowState;
                 // A minimized shell lives only in the tray. MainForm_Resize applies the same rule.
                 this.ShowInTaskbar = (this.WindowState != FormWindowState.Minimized);
 
