@@ -96,6 +96,11 @@ namespace Dravotix.MVCFramework.Test
             shell.Press(Keys.Down);
             Assert.AreEqual("> fail", shell.LastLine);
 
+            // Right on a prompt below output that wrapped onto more lines than the text holds.
+            shell.Width = 80;
+            shell.Enter(new string('x', 60));
+            shell.Press(Keys.Right);
+
             form.Dispose();
         }
 

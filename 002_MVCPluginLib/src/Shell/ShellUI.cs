@@ -78,6 +78,7 @@ namespace MVCPluginLib.Shell
 
         public void ProcessCommand(string command)
         {
+            if (!processor.ReadyForCommand) return;
             isLocked = true;
             // Empties the output stream so that only this command's output is read back after it
             // finishes.
@@ -201,6 +202,10 @@ namespace MVCPluginLib.Shell
         private bool ProcessArrorRight()
         {
             int line = richTextBox1.GetLineFromCharIndex(richTextBox1.SelectionStart);
+            if (line >= richTextBox1.Lines.Length)
+            {
+                line = richTextBox1.Lines.Length - 1;
+            }
             int firstchar = richTextBox1.GetFirstCharIndexOfCurrentLine();
             int chars = richTextBox1.Lines[line].Length;
             int selectPos = richTextBox1.SelectionStart;
@@ -259,7 +264,7 @@ namespace MVCPluginLib.Shell
             // plus the history entry.
             richTextBox1.SelectionStart = richTextBox1.Text.Length - chars;
             richTextBox1.SelectionLength = chars;
-            richTextBox1.Cut();
+            richTextBox1.SelectedText = "";
             richTextBox1.AppendText(processor.Prompt);
             richTextBox1.AppendText(history[historyIndex]);
             historyIndex--;
@@ -280,7 +285,7 @@ namespace MVCPluginLib.Shell
             int chars = richTextBox1.Lines[line].Length;
             richTextBox1.SelectionStart = richTextBox1.Text.Length - chars;
             richTextBox1.SelectionLength = chars;
-            richTextBox1.Cut();
+            richTextBox1.SelectedText = "";
             richTextBox1.AppendText(processor.Prompt);
             richTextBox1.AppendText(history[historyIndex]);
             historyIndex--;
