@@ -12,8 +12,8 @@
 #   bin/test-run/run/bin/             the test assembly and what it loads
 #   bin/test-run/TestResult.xml
 # The tests pair directory entries in listing order, which Linux does not fix; the data keeps at
-# most one entry per folder, so any order holds. (The plug-in updater test adds Synchronization.ID
-# beside sub/ in TestDirectory1 and in its copy alike, both after sub/.) TestDirectory4/sub holds
+# most one entry per folder, so any order holds. (The plug-in updater test's comparison skips the
+# Synchronization.ID that the updater keeps beside sub/ in its copy.) TestDirectory4/sub holds
 # only a CVS folder, which copying and the tests skip, so its copy is an empty sub/ that the
 # synchronizing tests fill.
 set -u

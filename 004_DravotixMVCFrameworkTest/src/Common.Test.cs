@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using NUnit.Framework;
 using NUnit.Extensions.Forms;
@@ -95,6 +96,21 @@ namespace Dravotix.MVCFramework.Test
             Assert.IsTrue(publisher.DataSubscriptions.ContainsKey(typeof(SomeInterface)));
             Assert.AreEqual(0, publisher.DataSubscriptions[typeof(SomeInterface)].Count);
             Assert.IsFalse(publisher.DataSubscriptions[typeof(SomeInterface)].ContainsKey(tSubscriberOne));            
+
+            // A subscriber may dispose itself while it handles data.
+            TestSubscriber tSubscriberFive = new TestSubscriber();
+            tSubscriberFive.DisposeOnData = true;
+            publisher.Subscribe(tSubscriberFive, typeof(SomeType));
+            Thread tPublisher = new Thread(delegate() { publisher.PublishData(new DataPacket(new SomeType(), "")); });
+            tPublisher.IsBackground = true;
+            tPublisher.Start();
+            Assert.IsTrue(tPublisher.Join(5000), "Publishing hung.");
+            Assert.IsTrue(tSubscriberFive.IsDisposed);
+            Assert.IsFalse(publisher.DataSubscriptions[typeof(SomeType)].ContainsKey(tSubscriberFive));
+
+            // A packet without data is logged, not thrown at the publisher.
+            publisher.PublishData(new DataPacket(null, ""));
+            NUnitTraceListener.Called = false;
         }
 
         [Test]
@@ -226,6 +242,9 @@ namespace Dravotix.MVCFramework.Test
                 "The contents of the first directory and the second directory don't match.");
             Assert.IsFalse(FileSystemTools.CompareDirectoryInfos(tDirectoryInfo1, tDirectoryInfo3),
                 "The contents of the first directory and the third directory match, but shouldn't.");
+            // A directory that does not exist matches nothing; the error it logs is expected.
+            Assert.IsFalse(FileSystemTools.CompareDirectoryInfos(tDirectoryInfo1, new DirectoryInfo(Path.Combine(tRoot.FullName, "NoDirectory"))));
+            NUnitTraceListener.Called = false;
         }
 
         [Test]
@@ -240,8 +259,19 @@ namespace Dravotix.MVCFramework.Test
             // TestDirectory1 must be a subset of TestDirectory2.
             Assert.IsTrue(FileSystemTools.IsSubset(tDirectoryInfo1, tDirectoryInfo2),
                 "TestDirectory1 is not a subset of TestDirectory2.");
-            Assert.IsFalse(FileSystemTools.CompareDirectoryInfos(tDirectoryInfo1, tDirectoryInfo3),
-                "");
+            Assert.IsFalse(FileSystemTools.IsSubset(tDirectoryInfo1, tDirectoryInfo3),
+                "TestDirectory1 is a subset of TestDirectory3.");
+
+            // Extra folders in the superset, listed in any order, don't hide the matching one.
+            DirectoryInfo tSubset = Directory.CreateDirectory(Path.Combine(tRoot.FullName, "Subset"));
+            DirectoryInfo tSuperset = Directory.CreateDirectory(Path.Combine(tRoot.FullName, "Superset"));
+            FileSystemTools.Copy(tDirectoryInfo1, tSubset, true);
+            FileSystemTools.Copy(tDirectoryInfo1, tSuperset, true);
+            foreach (string tName in new string[] { "a", "b", "c", "d", "e" })
+                tSuperset.CreateSubdirectory(tName);
+            Assert.IsTrue(FileSystemTools.IsSubset(tSubset, tSuperset), "Extra folders broke the subset.");
+            tSubset.Delete(true);
+            tSuperset.Delete(true);
         }
 
         /// <summary>
@@ -282,11 +312,11 @@ namespace Dravotix.MVCFramework.Test
                         continue;
 
                     Assert.AreEqual(tFileSystemInfoA.Name, tFileSystemInfoB.Name, "Directory entries don't match exactly.");
+                    Assert.AreEqual(tFileSystemInfoA.Attributes & FileAttributes.Directory, tFileSystemInfoB.Attributes & FileAttributes.Directory,
+                        "A file and a directory share a name.");
 
-                    // Recursion happens only when both entries are directories. A name match
-                    // between a file and a directory is not examined further.
-                    if ((tFileSystemInfoA.Attributes & FileAttributes.Directory) == FileAttributes.Directory &&
-                        (tFileSystemInfoB.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
+                    // Recursion happens when both entries are directories.
+                    if ((tFileSystemInfoA.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
                     {
                         // ToString of an entry from GetFileSystemInfos gives its name, so
                         // Path.Combine builds the child path.
@@ -297,6 +327,9 @@ namespace Dravotix.MVCFramework.Test
                     break;
                 }
             }
+            // B may hold nothing more than CVS entries.
+            while (tEntriesBEnumerator.MoveNext())
+                Assert.AreEqual("CVS", ((FileSystemInfo)tEntriesBEnumerator.Current).Name, "Extra entry in the target.");
         }
 
         [Test]
@@ -316,6 +349,14 @@ namespace Dravotix.MVCFramework.Test
             // directories aside.
             FileSystemTools.SynchronizeDirectories(tDirectoryInfo1, tDirectoryInfo5);
             CompareDirectories(tDirectoryInfo1.ToString(), tDirectoryInfo5.ToString());
+
+            // With extra destination folders, listed in any order, each source folder still
+            // synchronizes into its namesake.
+            File.Delete(Path.Combine(tDirectoryInfo5.FullName, "sub", "a.txt"));
+            foreach (string tName in new string[] { "a", "b", "c", "d", "e" })
+                tDirectoryInfo5.CreateSubdirectory(tName);
+            FileSystemTools.SynchronizeDirectories(tDirectoryInfo1, tDirectoryInfo5);
+            Assert.IsTrue(File.Exists(Path.Combine(tDirectoryInfo5.FullName, "sub", "a.txt")), "sub was not synchronized.");
 
             // Clean up.
             tDirectoryInfo5.Delete(true);

@@ -212,6 +212,13 @@ namespace Dravotix.MVCFramework.Test
             Assert.IsFalse(manager.A.Minimized);
             Assert.AreEqual(0, manager.MinimizeStrip.Items.Count);
             Assert.AreSame(splitOf(manager.A), splitOf(manager.B));
+            // With both minimized, restoring one leaves one button.
+            ((ToolStrip)wrapperOf(manager.A).Controls[1]).Items[0].PerformClick();
+            ((ToolStrip)wrapperOf(manager.B).Controls[1]).Items[0].PerformClick();
+            manager.MinimizeStrip.Items[0].PerformClick();
+            Assert.AreEqual(1, manager.MinimizeStrip.Items.Count);
+            manager.MinimizeStrip.Items[0].PerformClick();
+            Assert.AreSame(splitOf(manager.A), splitOf(manager.B));
 
             // A tool view's strip button minimizes it and restores it.
             manager.ToolViewStrip.Items[0].PerformClick();
@@ -276,6 +283,8 @@ namespace Dravotix.MVCFramework.Test
                         }
                     }
                     Assert.AreEqual(new string[] { "1 one", "2 two" }, rows.ToArray());
+                    accessor.Dispose();
+                    Assert.IsTrue(accessor.IsDisposed);
                 }
             }
             finally
@@ -321,9 +330,10 @@ namespace Dravotix.MVCFramework.Test
         {
             ProgressBarForm progress = new ProgressBarForm();
             SynchronizationProgressBarForm sync = new SynchronizationProgressBarForm();
-            // The handles belong to this thread, so the worker's calls must be marshalled here.
-            Assert.AreNotEqual(IntPtr.Zero, progress.Handle);
-            Assert.AreNotEqual(IntPtr.Zero, sync.Handle);
+            // The forms make their handles on this thread, so the worker's calls must be
+            // marshalled here.
+            Assert.IsTrue(progress.IsHandleCreated);
+            Assert.IsTrue(sync.IsHandleCreated);
 
             onWorker(delegate() { progress.ShowWithInvokeCheck(); sync.ShowWithInvokeCheck(); });
             Assert.IsTrue(pumpUntil(delegate() { return progress.Visible && sync.Visible; }), "Not shown.");

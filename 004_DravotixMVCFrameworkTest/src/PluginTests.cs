@@ -47,6 +47,18 @@ namespace Dravotix.MVCFramework.Test
       Assert.AreEqual(pluginSource1.AvailablePlugins[0].GetType(),
         typeof(Plugin.PluginImplementation),
        "Plugin types do not match.");
+
+      // A library that isn't managed code is skipped by the finder.
+      DirectoryInfo nativeDirInfo = Directory.CreateDirectory(
+        Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "Native"));
+      File.WriteAllText(Path.Combine(nativeDirInfo.FullName, "Native.dll"), "not a library");
+      Assert.AreEqual(0, new StandardPluginFinder().Search(nativeDirInfo.Parent).Count);
+      nativeDirInfo.Parent.Delete(true);
+
+      // A missing plug-in folder gives nothing to load; the error it logs is expected.
+      new StandardPluginLoader(new StandardPluginSource(nativeDirInfo.Parent.FullName))
+        .LoadPlugins(new DummyController());
+      NUnitTraceListener.Called = false;
     }
 
     [Test]
@@ -293,7 +305,7 @@ namespace Dravotix.MVCFramework.Test
 
       // Walks the target entries with one enumerator alongside the source loop. The check only
       // holds if both GetFileSystemInfos calls return entries in the same order, so a target with
-      // extra or reordered entries fails on a name mismatch.
+      // extra or reordered entries fails.
       IEnumerator targetFileSystemInfoEnumerator = targetFileSystemInfos.GetEnumerator();
       foreach (FileSystemInfo sourceFileSystemInfo in sourceFileSystemInfos)
       {
@@ -303,16 +315,15 @@ namespace Dravotix.MVCFramework.Test
           continue;
 
         bool enumeratorNext;
-        // Advances the target past any "CVS" entries. Running out of target entries before the
-        // source is done fails the test; extra target entries left after the source loop ends are
-        // not checked.
+        // Advances the target past any "CVS" entries and the updater's Synchronization.ID. Running
+        // out of target entries before the source is done fails the test.
         while (true)
         {
           enumeratorNext = targetFileSystemInfoEnumerator.MoveNext();
           Assert.IsTrue(enumeratorNext, "Inconsistent entries in both source and target.");
           FileSystemInfo currentTargetFileSystemInfo = (FileSystemInfo)
             targetFileSystemInfoEnumerator.Current;
-          if (currentTargetFileSystemInfo.Name.CompareTo("CVS") != 0)
+          if (currentTargetFileSystemInfo.Name.CompareTo("CVS") != 0 && currentTargetFileSystemInfo.Name != "Synchronization.ID")
             break;
         }
 
@@ -320,8 +331,11 @@ namespace Dravotix.MVCFramework.Test
           ((FileSystemInfo) targetFileSystemInfoEnumerator.Current).Name,
           "Directory entries don't match exactly."); 
 
-        // Recurses only when both entries are directories. A name match where one side is a file
-        // and the other a directory passes without further checks.
+        Assert.AreEqual(sourceFileSystemInfo.Attributes & FileAttributes.Directory,
+          ((FileSystemInfo) targetFileSystemInfoEnumerator.Current).Attributes & FileAttributes.Directory,
+          "A file and a directory share a name.");
+
+        // Recurses when both entries are directories.
         if ((sourceFileSystemInfo.Attributes & FileAttributes.Directory) 
           == FileAttributes.Directory)
         { 
@@ -335,6 +349,12 @@ namespace Dravotix.MVCFramework.Test
               Path.Combine(dirB, targetFileSystemInfoEnumerator.Current.ToString()));
           }
         }
+      }
+      // The target may hold nothing more than those entries.
+      while (targetFileSystemInfoEnumerator.MoveNext())
+      {
+        string name = ((FileSystemInfo) targetFileSystemInfoEnumerator.Current).Name;
+        Assert.IsTrue(name == "CVS" || name == "Synchronization.ID", "Extra entry in the target: " + name);
       }
     }
 
@@ -367,6 +387,8 @@ namespace Dravotix.MVCFramework.Test
       DirectoryInfo newTargetDirInfo = new DirectoryInfo(tempTargetDirInfo.FullName);
       CompareDirectories(sourceDirInfo.ToString(),
         tempTargetDirInfo.ToString());
+      // Only the plugin directory changes.
+      Assert.IsFalse(File.Exists(Path.Combine(sourceDirInfo.FullName, "Synchronization.ID")), "The source was changed.");
 
       // Deletes the working copy only if every assert passes. After a failure TestDirectory5 stays
       // on disk and the next run copies over it.
@@ -437,6 +459,7 @@ namespace Dravotix.MVCFramework.Test
   {
 
     public bool GotTheData = false;
+    public bool DisposeOnData = false;
 
     public IList<Type> DesiredSubscriptions
     {
@@ -466,6 +489,7 @@ namespace Dravotix.MVCFramework.Test
     public void HandlePublishedData(DataPacket dataPacket)
     {
       this.GotTheData = true;
+      if (DisposeOnData) Dispose();
     }
   }
 

@@ -12,6 +12,7 @@ using ApplicationInfoPlugin.Views;
 using Dravotix.MVCFramework.Common;
 using Dravotix.MVCFramework.Controller;
 using Dravotix.MVCFramework.Data;
+using Dravotix.MVCFramework.Plugin;
 using Dravotix.MVCFramework.Request;
 using Dravotix.MVCFramework.TestPlugin.ViewManager;
 using Dravotix.MVCFramework.ViewManager;
@@ -180,6 +181,30 @@ namespace Dravotix.MVCFramework.Test
             Form next = StartShell();
             Assert.AreEqual(1, Tabs(next).TabPages.Count);
             Assert.IsTrue(List(next, "windowPluginControl").GetItemChecked(0));
+            // The restored selection is stored once again, not twice.
+            next.GetType().GetMethod("MainForm_FormClosing", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(next, new object[] { next, new FormClosingEventArgs(CloseReason.ApplicationExitCall, false) });
+            Assert.AreEqual(new object[] { TEST_PLUGIN }, ((System.Collections.ArrayList)Settings["LoadedPlugins"]).ToArray());
+
+            // A list finds the plug-in by ID, not the first one whose name starts with its name.
+            PluginControl control = new PluginControl();
+            NamedPlugin plugin = new NamedPlugin("Plug-in");
+            control.SetPluginSource(new PluginList { new NamedPlugin("Plug-in Two"), plugin });
+            control.SelectPlugin(plugin, false);
+            Assert.AreEqual(new object[] { 1 }, ((CheckedListBox)control.Controls[0]).CheckedIndices.Cast<int>().ToArray());
+        }
+
+        private class NamedPlugin : PluginImplementation
+        {
+            private string name;
+            public NamedPlugin(string name) { this.name = name; }
+            public override string ID { get { return name; } }
+            public override string DisplayName { get { return name; } }
+        }
+
+        private class PluginList : List<IPlugin>, IPluginSource
+        {
+            public IList<IPlugin> AvailablePlugins { get { return this; } }
         }
 
         [Test]
@@ -250,6 +275,10 @@ namespace Dravotix.MVCFramework.Test
             LogViewer persistent = null;
             shell.ProcessRequest(new AddPersistentViewRequest(delegate { return persistent = new LogViewer(); }, "Persistent", "Extras"));
             Menu(shell, "Extras").DropDownItems[1].PerformClick();
+            Menu(shell, "Extras").DropDownItems[1].PerformClick();
+            Assert.IsTrue(persistent.FindForm().Visible);
+            // Closed by the user, it comes back on the next click.
+            persistent.FindForm().Close();
             Menu(shell, "Extras").DropDownItems[1].PerformClick();
             Assert.IsTrue(persistent.FindForm().Visible);
             List(shell, "windowPluginControl").SetItemChecked(0, true);

@@ -304,8 +304,7 @@ namespace Dravotix.MVCShell {
         private void pluginControl_PluginRemoved(PluginControl sender, IPlugin plugin) {
 			// uninstall plugin
 			pluginLoader.RemovePlugin(plugin, controller);
-            // Rebuilding the list drops every entry with this ID, including duplicates left by
-            // repeated selection.
+            // Rebuilding the list drops the entry with this ID.
             var newList = new List<string>();
             foreach (var p in pluginsToLoad) {
                 if (p != plugin.ID) {
@@ -335,7 +334,10 @@ namespace Dravotix.MVCShell {
 		private void pluginControl_PluginSelected(PluginControl sender, IPlugin plugin) {
 			// install plugin
 			pluginLoader.LoadPlugin(plugin, controller);
-            this.pluginsToLoad.Add(plugin.ID);
+            // A plug-in restored from the settings is already listed.
+            if (!this.pluginsToLoad.Contains(plugin.ID)) {
+                this.pluginsToLoad.Add(plugin.ID);
+            }
             if (plugin.ViewManagers.Count > 0) {
                 List<TabPage> pages = new List<TabPage>();
                 foreach (var vm in plugin.ViewManagers) {

@@ -31,7 +31,7 @@ namespace Microsoft.Synchronization.Files
     /// A file system replica: a root folder whose files and subfolders are synchronized with
     /// another replica by a <see cref="Microsoft.Synchronization.SyncOrchestrator"/>.
     /// </summary>
-    public class FileSyncProvider
+    public class FileSyncProvider : IDisposable
     {
         /// <summary>
         /// Write times closer than this count as equal, because file systems store them with
@@ -104,6 +104,14 @@ namespace Microsoft.Synchronization.Files
         /// Raised after this provider has applied a change to one of its files.
         /// </summary>
         public event EventHandler<AppliedChangeEventArgs> AppliedChange;
+
+        /// <summary>
+        /// Ends the use of the replica. This replacement keeps no metadata store or other file
+        /// open between calls, so there is nothing to release.
+        /// </summary>
+        public void Dispose()
+        {
+        }
 
         /// <summary>
         /// Copies every file under <paramref name="source"/>'s root that is missing here or newer

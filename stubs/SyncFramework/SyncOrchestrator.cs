@@ -1,6 +1,6 @@
 // Stand-in for Microsoft Sync Framework's SyncOrchestrator and SyncDirectionOrder
 // (Microsoft.Synchronization). A small replacement written for this project from its callers
-// only: it runs a two-way file sync between two FileSyncProvider replicas.
+// only: it runs a one- or two-way file sync between two FileSyncProvider replicas.
 using System;
 using Microsoft.Synchronization.Files;
 
@@ -15,7 +15,12 @@ namespace Microsoft.Synchronization
         /// Remote changes are applied to the local replica first (download), then local changes
         /// are applied to the remote replica (upload).
         /// </summary>
-        DownloadAndUpload = 0
+        DownloadAndUpload = 0,
+
+        /// <summary>
+        /// Remote changes are applied to the local replica only.
+        /// </summary>
+        Download = 1
     }
 
     /// <summary>
@@ -39,9 +44,9 @@ namespace Microsoft.Synchronization
         public SyncDirectionOrder Direction { get; set; }
 
         /// <summary>
-        /// Copies new and changed files from the remote replica to the local one, then from the
-        /// local replica to the remote one. Each receiving provider raises its own events, and a
-        /// receiving provider in preview mode writes nothing.
+        /// Copies new and changed files from the remote replica to the local one, then, for
+        /// DownloadAndUpload, from the local replica to the remote one. Each receiving provider
+        /// raises its own events, and a receiving provider in preview mode writes nothing.
         /// </summary>
         /// <exception cref="InvalidOperationException">A provider is not set.</exception>
         public void Synchronize()
@@ -51,10 +56,13 @@ namespace Microsoft.Synchronization
                 throw new InvalidOperationException("LocalProvider and RemoteProvider must both be set before Synchronize.");
             }
 
-            // Only DownloadAndUpload exists. On a tie (same write time, different size) the
-            // remote copy wins, so the upload step does not send the same file back.
+            // On a tie (same write time, different size) the remote copy wins, so the upload step
+            // does not send the same file back.
             LocalProvider.ReceiveChanges(RemoteProvider, true);
-            RemoteProvider.ReceiveChanges(LocalProvider, false);
+            if (Direction == SyncDirectionOrder.DownloadAndUpload)
+            {
+                RemoteProvider.ReceiveChanges(LocalProvider, false);
+            }
         }
     }
 }

@@ -28,14 +28,13 @@ namespace Dravotix.MVCFramework.Common
 			if (!dirInfo1.Exists)
 			{
 				LoggingTools.SendToLog("CompareDirectoryInfos: dirInfo1 does not exist.", LoggingCategories.ERROR, 100);
-				// A missing first directory counts as equal, so callers cannot tell "same" from
-				// "could not check".
-				return true;
+				// A missing or unreadable directory is not reported as equal to anything.
+				return false;
 			}
 			if (!dirInfo2.Exists)
 			{
 				LoggingTools.SendToLog("CompareDirectoryInfos: dirInfo2 does not exist.", LoggingCategories.ERROR, 100);
-				return true;
+				return false;
 			}
 			
 			DirectoryInfo[] dirArray1;
@@ -47,7 +46,7 @@ namespace Dravotix.MVCFramework.Common
 			{
 				LoggingTools.SendToLog("CompareDirectoryInfos: User does not have access priviliges for the directory. \n" + e.Message, 
 					LoggingCategories.ERROR, 100);
-				return true;
+				return false;
 			}
 			
 			DirectoryInfo[] dirArray2;
@@ -59,7 +58,7 @@ namespace Dravotix.MVCFramework.Common
 			{
 				LoggingTools.SendToLog("CompareDirectoryInfos: User does not have access priviliges for the directory. \n" + e.Message, 
 					LoggingCategories.ERROR, 100);
-				return true;
+				return false;
 			}
 			
 			List<DirectoryInfo> dirUnion = ArrayTools<DirectoryInfo>.GetSubsetDifferences(dirArray1, dirArray2, new DirectoryInfoComparer());
@@ -72,17 +71,17 @@ namespace Dravotix.MVCFramework.Common
 			
 			List<FileSystemInfo> fileUnion = ArrayTools<FileSystemInfo>.GetSubsetDifferences(fileArray1, fileArray2, new FileSystemInfoComparer());
 			
-			// Any unmatched folder or entry ends the comparison before recursing.
-			if ((dirUnion.Count > 0) || (fileUnion.Count > 0))
+			// Any unmatched folder or entry, or an extra one in dirInfo2, ends the comparison before
+			// recursing.
+			if ((dirUnion.Count > 0) || (fileUnion.Count > 0) || (fileArray1.Length != fileArray2.Length))
 			{
 				return false;
 			}
 			
-			// Children are paired by position, so this relies on both listings holding the same
-			// names in the same order. Recursion stops at the first unequal pair.
+			// Children are paired by name. Recursion stops at the first unequal pair.
 			for (int i = 0; i < dirArray1.Length; ++i)
 			{
-				if (! CompareDirectoryInfos(dirArray1[i], dirArray2[i]))
+				if (! CompareDirectoryInfos(dirArray1[i], Array.Find(dirArray2, d => d.Name == dirArray1[i].Name)))
 				{
 					return false;
 				}
@@ -102,8 +101,8 @@ namespace Dravotix.MVCFramework.Common
 			if (!dirInfo1.Exists)
 			{
 				LoggingTools.SendToLog("IsSubset: dirInfo1 does not exist.", LoggingCategories.ERROR, 100);
-				// Unlike CompareDirectoryInfos, a missing or unreadable directory makes the answer
-				// false here.
+				// As in CompareDirectoryInfos, a missing or unreadable directory makes the answer
+				// false.
 				return false;
 			}
 			if (!dirInfo2.Exists)
@@ -144,11 +143,10 @@ namespace Dravotix.MVCFramework.Common
 				return false;
 			}
 			
-			// Subdirectories are paired by position, which assumes each candidate folder sits at
-			// the same index in the superset listing.
+			// Each candidate subdirectory is paired with the superset's folder of the same name.
 			for (int i = 0; i < dirArray1.Length; ++i)
 			{
-				if (! IsSubset(dirArray1[i], dirArray2[i]))
+				if (! IsSubset(dirArray1[i], Array.Find(dirArray2, d => d.Name == dirArray1[i].Name)))
 				{
 					return false;
 				}
@@ -279,10 +277,7 @@ namespace Dravotix.MVCFramework.Common
 					LoggingCategories.ERROR, 100);
 			}
 				
-				// pos counts non-CVS source folders. The n-th such folder is paired with the n-th
-				// destination folder, which assumes the destination holds no CVS folder and lists
-				// folders in the same order.
-				int pos = -1;
+				// Each non-CVS source folder is paired with the destination folder of the same name.
 				for (int i = 0; i < sourceDirArray.Length; ++i)
 				{
 					// do not synchronize CVS directories, since we only care about the actual files and the files
@@ -291,9 +286,8 @@ namespace Dravotix.MVCFramework.Common
 					{
 						continue;
 					}
-					++pos;
 					// since the two arrays are syncrhonized above, this will be safe
-					SynchronizeDirectories(sourceDirArray[i], destDirArray[pos]);
+					SynchronizeDirectories(sourceDirArray[i], Array.Find(destDirArray, d => d.Name == sourceDirArray[i].Name));
 				}
 			
 		}

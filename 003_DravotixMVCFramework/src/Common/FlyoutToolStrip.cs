@@ -48,6 +48,11 @@ namespace Dravotix.MVCFramework.Common
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                panelTimer.Dispose();
+                mouseLeaveTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -118,7 +123,7 @@ namespace Dravotix.MVCFramework.Common
                 // A different, unpinned panel that is still out is moved to the strip's right edge
                 // before the new one is shown.
                 if (currentControlWrapper != null && currentControlWrapper != controls[(ToolStripButton)sender] && !pinnedControls.Contains(currentControlWrapper))
-                    currentControlWrapper.Location = new Point(Location.X + Width - currentControlWrapper.Width);
+                    currentControlWrapper.Location = new Point(Location.X + Width - currentControlWrapper.Width, Location.Y);
 
                 if (currentControlWrapper != controls[(ToolStripButton)sender]){ 
                     currentControlWrapper = (PinnableControlWrapper)controls[(ToolStripButton)sender];

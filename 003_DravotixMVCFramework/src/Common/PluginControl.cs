@@ -95,9 +95,9 @@ namespace Dravotix.MVCFramework.Common
                 checkedListBox1.ItemCheck -= checkedListBox1_ItemCheck;
             }
 
-            // FindString returns the first item whose text starts with DisplayName, ignoring case.
-            // With no match it returns -1, which SetItemCheckState rejects with an exception.
-            checkedListBox1.SetItemCheckState(checkedListBox1.FindString(plugin.DisplayName), CheckState.Checked);
+            // The item is found by the plugin's ID, so plugins whose names share a prefix are
+            // never mixed up.
+            checkedListBox1.SetItemCheckState(positions[plugin.ID], CheckState.Checked);
 
             // Put the item checked event handler back if it was removed
             if (!fireSelected)
@@ -120,7 +120,7 @@ namespace Dravotix.MVCFramework.Common
             }
 
             PluginWrapper removalItem = new PluginWrapper(plugin);
-            checkedListBox1.SetItemCheckState(checkedListBox1.FindString(plugin.DisplayName), CheckState.Unchecked);
+            checkedListBox1.SetItemCheckState(positions[plugin.ID], CheckState.Unchecked);
 
             // Put the item checked event handler back if it was removed
             if (!fireRemoved)

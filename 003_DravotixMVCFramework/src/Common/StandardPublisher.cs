@@ -13,8 +13,8 @@ namespace Dravotix.MVCFramework.Common
     public class StandardPublisher : IPublisher
     {
         /// <summary>
-        /// Reader locks on this lock may be taken again by the same thread, which lets a subscriber
-        /// publish from inside its handler.
+        /// Held while the subscription maps are read or changed, not while handlers run, so a
+        /// subscriber may publish, subscribe, unsubscribe or dispose itself from its handler.
         /// </summary>
         protected ReaderWriterLock subscriptionsReaderWriterLock;
 
@@ -62,20 +62,28 @@ namespace Dravotix.MVCFramework.Common
                 // Types nobody subscribed to are skipped.
                 if (dataSubscriptions.ContainsKey(type))
                 {
-                    Dictionary<ISubscriber, bool> subMap = dataSubscriptions[type];
+                    // A copy, since a handler may change the subscriptions.
+                    Dictionary<ISubscriber, bool> subMap = new Dictionary<ISubscriber, bool>(dataSubscriptions[type]);
                     foreach (KeyValuePair<ISubscriber, bool> sub in subMap)
                     { 
-                        // Handlers run synchronously on the publishing thread while the reader
-                        // lock is held, so Subscribe, RemoveSubscription and disposal handling on
-                        // other threads wait until the handler returns.
-                        sub.Key.HandlePublishedData(dataPacket);
+                        // Handlers run synchronously on the publishing thread with the lock
+                        // released, and it is taken again when the handler returns.
+                        LockCookie lockCookie = subscriptionsReaderWriterLock.ReleaseLock();
+                        try
+                        {
+                            sub.Key.HandlePublishedData(dataPacket);
+                        }
+                        finally
+                        {
+                            subscriptionsReaderWriterLock.RestoreLock(ref lockCookie);
+                        }
                         LoggingTools.SendToLog
                             (
                                 "\nData of type " + dataPacket.DataType + "\n"
                                 + "published to " + sub.Key.GetType().ToString() + "\n"
                                 + "based on subscription to type " + type.ToString() + "\n"
                                 + "by " + this.GetType().ToString() + "\n"
-                                + "Data: " + dataPacket.Data.ToString(),
+                                + "Data: " + dataPacket.Data,
                                 Dravotix.MVCFramework.Common.LoggingCategories.DATA_PUBLISH,
                                 0
                             );
@@ -114,8 +122,8 @@ namespace Dravotix.MVCFramework.Common
                                 LoggingCategories.ERROR,
                                 100
                             );
-                // A null packet or null DataType aborts publishing; a null PacketID or Data is
-                // only logged.
+                // A null packet or null DataType (as when Data is null) aborts publishing; a null
+                // PacketID is only logged.
                 return;
             }
 
@@ -207,11 +215,12 @@ namespace Dravotix.MVCFramework.Common
 
             try
             {
-                // Removing an absent subscription is a no-op. The Disposed handler stays attached
-                // and the emptied inner map is kept.
+                // Removing an absent subscription is a no-op. The Disposed handler attached for
+                // this type is detached, and the emptied inner map is kept.
                 if (dataSubscriptions.ContainsKey(dataType) && dataSubscriptions[dataType].ContainsKey(subscriber))
                 {
                     dataSubscriptions[dataType].Remove(subscriber);
+                    subscriber.Disposed -= new EventHandler(subscriber_Disposed);
                 }
             }
             finally

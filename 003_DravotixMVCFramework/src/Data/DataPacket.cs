@@ -73,8 +73,8 @@ namespace Dravotix.MVCFramework.Data
         {
             get
             {
-                // Throws NullReferenceException when Data is null, so check Data first.
-                return data.GetType();
+                // Null when Data is null.
+                return data == null ? null : data.GetType();
             }
         }
         /// <summary>

@@ -145,6 +145,8 @@ namespace Dravotix.MVCFramework.DataAccessor
             {
                 //Call the main Dispose(bool)
                 Dispose(true);
+                //Marks the accessor disposed and raises Disposed
+                base.Dispose();
                 //Call GC.SuppressFinalize(object) so that GC knows not to call the deconstructor
                 GC.SuppressFinalize(this);
             }

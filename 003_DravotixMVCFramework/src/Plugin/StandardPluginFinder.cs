@@ -43,6 +43,11 @@ namespace Dravotix.MVCFramework.Plugin
 						LoggingTools.SendToLog("Search: ReflectionTypeLoadException - " + msg,
 									LoggingCategories.GENERAL, 50);
 					}
+					catch (BadImageFormatException)
+					{
+						LoggingTools.SendToLog("Search: BadImageFormatException thrown for " + fileInfo.FullName,
+									LoggingCategories.GENERAL, 50);
+					}
 				}
 			}
 

@@ -41,8 +41,7 @@ namespace Dravotix.MVCFramework.Plugin
         /// <returns></returns>
         private List<IPlugin> getPlugins(string pluginDirectory)
         {
-            // A missing directory gives null instead of an empty list. AvailablePlugins then
-            // retries on every access, because null is never cached.
+            // A missing directory gives an empty list.
             if (Directory.Exists(pluginDirectory))
             {
                 AppDomain currentDomain = AppDomain.CurrentDomain;
@@ -112,7 +111,7 @@ namespace Dravotix.MVCFramework.Plugin
             else
             {
                 LoggingTools.SendToLog("Plug-in source directory not found!", LoggingCategories.ERROR, 100);
-                return null;
+                return new List<IPlugin>();
             }
         }
 

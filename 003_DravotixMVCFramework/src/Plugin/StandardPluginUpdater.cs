@@ -84,7 +84,8 @@ namespace Dravotix.MVCFramework.Plugin
                 this.appliedChanges++;
                 // Percentage of the previewed count. For example, 3 applied of 12 previewed gives
                 // (3 / 12) * 100 = 25.
-                int progress = (int)(((double)appliedChanges / (double)numChanges) * 100.0);
+                // With no previewed count, each applied change reports 100.
+                int progress = numChanges == 0 ? 100 : (int)(((double)appliedChanges / (double)numChanges) * 100.0);
 
                 UpdateProgessChanged(this, progress);
             }
@@ -216,6 +217,8 @@ namespace Dravotix.MVCFramework.Plugin
                 
                 //This preview will fire an event, if there is a sync to be done
                 bobToSuzieSync.Synchronize();
+                bobProvider.Dispose();
+                suzieProvider.Dispose();
 
                 // True when the preview found at least one change for the plugin directory.
                 return (numChanges > 0);
@@ -252,12 +255,14 @@ namespace Dravotix.MVCFramework.Plugin
 
             bobToSuzieSync.RemoteProvider = bobProvider;
             bobToSuzieSync.LocalProvider = suzieProvider;
-            // Not in preview mode, so files are written. With DownloadAndUpload, changes found in
-            // the plugin directory are also pushed to the source directory.
-            bobToSuzieSync.Direction = SyncDirectionOrder.DownloadAndUpload;
+            // Not in preview mode, so files are written. Download only, so the source directory
+            // is never changed.
+            bobToSuzieSync.Direction = SyncDirectionOrder.Download;
 
             //Make the sync
             bobToSuzieSync.Synchronize();
+            bobProvider.Dispose();
+            suzieProvider.Dispose();
         }
 
         #endregion

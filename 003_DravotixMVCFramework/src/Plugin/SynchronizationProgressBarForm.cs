@@ -13,6 +13,9 @@ namespace Dravotix.MVCFramework.Plugin
         public SynchronizationProgressBarForm()
         {
             InitializeComponent();
+            // The handle belongs to the creating thread from the start, so calls from other
+            // threads are marshalled to it even before the form is first shown.
+            CreateHandle();
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ namespace Dravotix.MVCFramework.Request
     /// <summary>
     /// Abstract IRequest implementation that keeps its parameters in a dictionary
     /// </summary>
+    [Serializable]
     public abstract class AbstractStandardRequest : IRequest
     {
         /// <summary>

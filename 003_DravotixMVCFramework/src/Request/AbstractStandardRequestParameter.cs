@@ -3,6 +3,7 @@ namespace Dravotix.MVCFramework.Request {
     /// Generalization of a Request Parameter.  You can abstract data as well as a 
     /// name from whatever data you choose.
     /// </summary>
+    [System.Serializable]
     public abstract class AbstractStandardRequestParameter : IRequestParameter {
 
         private string name;

@@ -5,6 +5,7 @@ namespace Dravotix.MVCFramework.Request
     /// <summary>
     /// Tells whether a progress bar is shown while the request is processed.
     /// </summary>
+    [System.Serializable]
     public class ShowProgressBarRequestParameter : AbstractStandardRequestParameter
     {
         public static string NAME = "ShowProgressBarRequestParameter";

@@ -6,6 +6,7 @@ namespace Dravotix.MVCFramework.Request
 	/// Creates a request parametera of a desired type.
 	/// </summary>
 	/// <typeparam name="T"></typeparam>
+	[Serializable]
 	public class ObjectParameter<T> : AbstractStandardRequestParameter
 	{
 		public ObjectParameter(T parameter)

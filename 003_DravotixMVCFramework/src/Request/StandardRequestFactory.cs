@@ -18,8 +18,9 @@ namespace Dravotix.MVCFramework.Request {
 
         public void CreateRequest(Type requestType) {
 
-            // On either failure the error is logged and the field keeps any request created
-            // earlier. Later SetParameter calls then go to that request.
+            // On either failure the error is logged and no request is kept, so later SetParameter
+            // and GetRequest calls find none.
+            request = null;
             if (!typeof(IRequest).IsAssignableFrom(requestType)) {
                 LoggingTools.SendToLog(requestType.ToString() + " does not inherit from IRequest.", LoggingCategories.ERROR, 100);
                 return;
@@ -50,6 +51,10 @@ namespace Dravotix.MVCFramework.Request {
         }
 
         public IRequest GetRequest(string requesterID) {
+            if (request == null) {
+                LoggingTools.SendToLog("The request has not yet been created - cannot return it.", LoggingCategories.ERROR, 100);
+                return null;
+            }
             request.RequesterID = requesterID;
             return request;
         }

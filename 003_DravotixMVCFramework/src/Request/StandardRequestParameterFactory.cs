@@ -16,10 +16,15 @@ namespace Dravotix.MVCFramework.Request {
         /// and only one data object to feed to the constructor.
         /// </summary>
         public IRequestParameter CreateRequestParameter(Type parameterType, object data) {
-            // Returns null after logging on a wrong type or a missing constructor. The request
-            // factory then adds nothing.
+            // Returns null after logging on a wrong type, null data or a missing constructor. The
+            // request factory then adds nothing.
             if (!typeof(IRequestParameter).IsAssignableFrom(parameterType)) {
                 LoggingTools.SendToLog(parameterType.ToString() + " does not inherit from IRequestParameter.", LoggingCategories.ERROR, 100);
+                return null;
+            }
+
+            if (data == null) {
+                LoggingTools.SendToLog("The data for " + parameterType.FullName + " is null.", LoggingCategories.ERROR, 100);
                 return null;
             }
 

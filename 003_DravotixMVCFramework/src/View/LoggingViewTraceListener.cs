@@ -58,9 +58,8 @@ namespace Dravotix.MVCFramework.View
             {
                 foreach (LoggingView loggingView in loggingViews)
                 {
-                    // Only the line's own text is sent. Text buffered by earlier Write calls is
-                    // discarded when the buffer is reset below.
-                    loggingView.AddLogEntry(message);
+                    // The whole entry is sent: text buffered by earlier Write calls, then this line.
+                    loggingView.AddLogEntry(this.message.ToString());
                 }
             }
             // The buffer is reset on every WriteLine, even when no views are enabled.

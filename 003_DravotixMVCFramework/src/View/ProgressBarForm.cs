@@ -22,6 +22,9 @@ namespace Dravotix.MVCFramework.View {
         /// </summary>
         public ProgressBarForm() {
             InitializeComponent();
+            // The handle belongs to the creating thread from the start, so calls from other
+            // threads are marshalled to it even before the form is first shown.
+            CreateHandle();
         }
 
         /// <summary>

@@ -583,7 +583,8 @@ namespace Dravotix.MVCFramework.ViewManager
             ViewToolStripButton minimizedButton = (ViewToolStripButton)sender;
             minimizedButton.Node.View.Minimized = false;
 
-            minimizeStrip.Items.Remove(minimizedButton);
+            // Cleared because layoutMainPanels adds a button for every view still minimized.
+            minimizeStrip.Items.Clear();
             viewPanel.Controls.Clear();
             layoutMainPanels(viewPanel, GetViewManagerState().MainLayout);
 
